@@ -47,6 +47,7 @@ public class SprayLvl5 : MonoBehaviour {
 			count++;
 		}
 		else if (col.gameObject.tag == "1.11 RT") {
+			count++;
 		}
 		else if (col.gameObject.tag == "2.0 RT") {
 			count++;
@@ -69,7 +70,7 @@ public class SprayLvl5 : MonoBehaviour {
 		else if (col.gameObject.tag == "2.6 RT") {
 			count++;
 		}
-		else if (col.gameObject.tag == "2.7 RT.") {
+		else if (col.gameObject.tag == "2.7 RT") {
 			count++;
 		}
 		else if (col.gameObject.tag == "2.8 RT") {

@@ -51,6 +51,13 @@ public class GameTests {
 		}
 	}
 
+	/// <summary>
+	/// Level 6: the blade connected and turning, then the harvester once on each counted cell but
+	/// the 22nd, 2.10.
+	/// </summary>
+	const string Harvest21 = "touch Hitch 1 BladeCol\nclick Connect\nclick press_StartRotation\ntouch Levels[5] 1 1.0 RT\ntouch Levels[5] 1 1.1 RT\ntouch Levels[5] 1 1.2 RT\ntouch Levels[5] 1 1.3 RT\ntouch Levels[5] 1 1.4 RT\ntouch Levels[5] 1 1.5 RT\ntouch Levels[5] 1 1.6 RT\ntouch Levels[5] 1 1.7 RT\ntouch Levels[5] 1 1.8 RT\ntouch Levels[5] 1 1.9 RT\ntouch Levels[5] 1 1.10 RT\n"
+		+ "touch Levels[5] 1 2.0 RT\ntouch Levels[5] 1 2.1 RT\ntouch Levels[5] 1 2.2 RT\ntouch Levels[5] 1 2.3 RT\ntouch Levels[5] 1 2.4 RT\ntouch Levels[5] 1 2.5 RT\ntouch Levels[5] 1 2.6 RT\ntouch Levels[5] 1 2.7 RT\ntouch Levels[5] 1 2.8 RT\ntouch Levels[5] 1 2.9 RT\n";
+
 	static bool TractorHeld (){
 		return GameObject.Find ("Tractor").GetComponent<Rigidbody> ().isKinematic;
 	}
@@ -259,8 +266,8 @@ public class GameTests {
 	[InlineData (2, "touch Hitch 1 CutterCol\nclick Connect\ntouch Cutter 40 Field\nwait 0.1", "oldCutter gone|Cutter on")]
 	[InlineData (3, "touch Hitch 1 SprayCol\nclick Connect\nclick press\ntouch SprayMachine 29 Field\nwait 0.1", "SprayEffect1 on")]
 	[InlineData (4, "touch Hitch 1 TrollyCol\nclick Connect\ntouch Trolly 1 Market\nwait 0.1\nwait 12", "WheatBag on|Trolly on")]
-	[InlineData (5, "touch Hitch 1 WaterMachineCol\nclick Connect\nclick SprayStart5\ntouch SprayMachinelvl5 601 1.0 RT\nwait 0.1", "SprayEffect on")]
-	[InlineData (6, "touch Hitch 1 BladeCol\nclick Connect\nclick press_StartRotation\ntouch Levels[5] 22 1.0 RT\nwait 0.1", "RotatingBlade on|OldRotatingBlade off|HarvesterBlade on at (0.0, -0.3, 0.0)|Crow1[0] off|rice on")]
+	[InlineData (5, "touch Hitch 1 WaterMachineCol\nclick Connect\nclick SprayStart5\ntouch SprayMachinelvl5 300 1.0 RT\ntouch SprayMachinelvl5 300 1.11 RT\ntouch SprayMachinelvl5 1 2.7 RT\nwait 0.1", "SprayEffect on")]
+	[InlineData (6, Harvest21 + "touch Levels[5] 1 2.10 RT\nwait 0.1", "RotatingBlade on|OldRotatingBlade off|HarvesterBlade on at (0.0, -0.3, 0.0)|Crow1[0] off|rice on")]
 	[InlineData (7, "touch Hitch 1 TrollyCol\nclick Connect\ntouch Trolly 1 Harvester\nwait 1\nwait 11.1", "Levels[6] on turned (0.0, 95.0, 0.0)|Rice_frmHarvester on|Rice_frmHarvester off|RiceLevel0 on|RiceLevel1 on")]
 	[InlineData (8, "touch Hitch 1 TrollyCol\nclick Connect\ntouch Levels[7] 1 Level8Completion\nwait 12.1", "Tractor on held|CowBoy1 on|CowBoy2 on|TractorCamera on at (0.0, 12.0, 25.0)")]
 	[InlineData (9, "touch Hitch 1 TrollyCol\nclick Connect\ntouch Levels[8] 1 Level8Completion\nwait 12.1\ntouch Trolly 1 Market\nwait 12.1", "Tractor on held|marketpick on|CowBoy1 on|CowBoy2 on|Grass on|CowBoy1Handshake off|CowBoy2Handhake off|Tractor on|TractorCamera on at (0.0, 2.0, 0.0)")]
@@ -281,8 +288,9 @@ public class GameTests {
 	}
 
 	/// <summary>
-	/// Short of the mark, with the tool off (also after a restart), with a count from before a
-	/// restart, or with another level's counter or flag, nothing completes.
+	/// Short of the mark (for level 6, on one cell however long), with the tool off (also after a
+	/// restart), with a count from before a restart, or with another level's counter or flag,
+	/// nothing completes.
 	/// </summary>
 	[Theory]
 	[InlineData (1, "touch Hitch 1 CultivatorCol\nclick Connect\ntouch Cultivator 31 Field")]
@@ -292,8 +300,8 @@ public class GameTests {
 	[InlineData (5, "touch Hitch 1 WaterMachineCol\nclick Connect\nclick SprayStart5\ntouch SprayMachinelvl5 600 1.0 RT")]
 	[InlineData (5, "touch Hitch 1 WaterMachineCol\nclick Connect\nclick SprayStart5\nclick SprayStart5\ntouch SprayMachinelvl5 601 1.0 RT")]
 	[InlineData (5, "click SprayStart5\nclick CanvasButtons restart\ntouch Hitch 1 WaterMachineCol\nclick Connect\ntouch SprayMachinelvl5 601 1.0 RT")]
-	[InlineData (6, "touch Hitch 1 BladeCol\nclick Connect\nclick press_StartRotation\ntouch Levels[5] 21 1.0 RT")]
-	[InlineData (6, "touch Hitch 1 BladeCol\nclick Connect\nclick press_StartRotation\nclick press_StartRotation\ntouch Levels[5] 22 1.0 RT")]
+	[InlineData (6, Harvest21 + "touch Levels[5] 22 1.0 RT")]
+	[InlineData (6, Harvest21 + "click press_StartRotation\ntouch Levels[5] 1 2.10 RT")]
 	[InlineData (1, "touch Hitch 1 CultivatorCol\nclick Connect\ntouch Cultivator 31 Field\nclick CanvasButtons restart\ntouch Hitch 1 CultivatorCol\nclick Connect\ntouch Cultivator 1 Field")]
 	[InlineData (1, "touch Hitch 1 CutterCol\nclick Connect\ntouch Cutter 40 Field")]
 	[InlineData (8, "touch Hitch 1 TrollyCol\nclick Connect\ntouch Trolly 1 Market\nwait 12")]
