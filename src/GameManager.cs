@@ -111,7 +111,7 @@ public class GameManager : MonoBehaviour {
 			// Level 8 starts with the trolley already full, so it is moved and turned 90 degrees
 			// to a new start spot instead of its usual one.
 			trollii.transform.Translate (new Vector3 (-26.33f, 0, 50.73f));
-			trollii.transform.Rotate ((Vector3)new Vector4 (0, 90, 0, 0));
+			trollii.transform.Rotate (new Vector3 (0, 90, 0));
 			Rice1Lvl8.SetActive (true);
 			wheatBag.SetActive (true);
 			Message = "Connect Rice Filled Trolly with the Tractor, Fill the Fuel and sell your rice in the market.";

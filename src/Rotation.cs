@@ -20,7 +20,7 @@ public class Rotation : MonoBehaviour {
 		// climbs by 5 a frame: the first rice level appears past 400, the second past 800, and the
 		// flow stops at 1000.
 		if (trolli.choice == true && i <=90) {
-			transform.Rotate ((Vector3)new Vector4 (0, 5, 0, 0));
+			transform.Rotate (new Vector3 (0, 5, 0));
 			i += 5;
 		} else if (trolli.choice == true && i >= 90 && j < 1000) {
 			j += 5;
