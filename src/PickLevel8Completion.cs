@@ -10,7 +10,7 @@ public class PickLevel8Completion : MonoBehaviour {
 	public GameObject tractor;
 	public GameObject CowBoy1, CowBoy2;
 	public static Rigidbody rb;
-	int i;
+	int arrivals;
 	// Use this for initialization
 	void Start () {
 		rb = tractor.GetComponent<Rigidbody> ();
@@ -24,13 +24,13 @@ public class PickLevel8Completion : MonoBehaviour {
 
 	void OnTriggerEnter(Collider Col){
 		if (Col.gameObject.tag == "Level8Completion") {
-			// i makes the sequence run once even if the trigger is entered again.
-			if (i == 0) {
+			// Only the first arrival runs the sequence, even if the trigger is entered again.
+			if (arrivals == 0) {
 				rb.isKinematic = true;
 				lerp_cam.isLerp = true;
 				lerp_cam.i = 5;
 				Invoke ("CowBoyActive",1);
-				i = 1;
+				arrivals = 1;
 				Invoke ("LevelComplete", 12f);
 			}
 		}

@@ -10,7 +10,7 @@ public class PickLevel9 : MonoBehaviour {
 	public GameObject CowBoy1,marketpick,CowBoy1Handshake,CowBoy2Handhake;
 	public GameObject CowBoy2,Grass;
 	public static Rigidbody rb;
-	int i;
+	int arrivals;
 	// Use this for initialization
 	void Start () {
 		rb = tractor.GetComponent<Rigidbody> ();
@@ -25,13 +25,13 @@ public class PickLevel9 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider Col){
 		if (Col.gameObject.tag == "Level8Completion") {
-			if (i == 0) {
+			if (arrivals == 0) {
 				rb.isKinematic = true;
 				lerp_cam.isLerp = true;
 				lerp_cam.i = 5;
 				marketpick.SetActive (true);
 				Invoke ("CowBoyActive",1);
-				i = 1;
+				arrivals = 1;
 				Invoke ("Complete", 12f);
 			}
 		}

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class Rotation : MonoBehaviour {
-	int i,j;
+	int turned,poured;
 	public GameObject Rice_frmHarvester,RiceLevel0,RiceLevel1;
 	// Use this for initialization
 	void Start () {
-		i = 0;
-		j = 0;
+		turned = 0;
+		poured = 0;
 		RiceLevel0.SetActive (false);
 		RiceLevel1.SetActive (false);
 
@@ -16,22 +16,22 @@ public class Rotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Turns 5 degrees a frame while i <= 90, so 19 frames give about 95 degrees. After that j
-		// climbs by 5 a frame: the first rice level appears past 400, the second past 800, and the
-		// flow stops at 1000.
-		if (trolli.choice == true && i <=90) {
+		// Turns 5 degrees a frame while turned <= 90, so 19 frames give about 95 degrees. After that
+		// poured climbs by 5 a frame: the first rice level appears past 400, the second past 800,
+		// and the flow stops at 1000.
+		if (trolli.choice == true && turned <=90) {
 			transform.Rotate (new Vector3 (0, 5, 0));
-			i += 5;
-		} else if (trolli.choice == true && i >= 90 && j < 1000) {
-			j += 5;
+			turned += 5;
+		} else if (trolli.choice == true && turned >= 90 && poured < 1000) {
+			poured += 5;
 			Rice_frmHarvester.SetActive (true);
-			if (j > 400) {
+			if (poured > 400) {
 				RiceLevel0.SetActive (true);
 			}
-			if (j > 800) {
+			if (poured > 800) {
 				RiceLevel1.SetActive (true);
 			}
-		} else if (j >= 1000) {
+		} else if (poured >= 1000) {
 			Rice_frmHarvester.SetActive (false);
 		}
 	}
